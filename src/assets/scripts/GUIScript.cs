@@ -153,8 +153,6 @@ if (Windows8Handler.SNAP == true)
    return;
    }
 
-PhotoScript.pause = false;
-
 GUI.contentColor = Color.white;
 GUI.depth = 0;
 

@@ -441,7 +441,7 @@ public class PhotoScript : MonoBehaviour
 				restnr = i;
 			}
 		}
-		if (oks < (such_cnt - max_suche) && Time.time > warte_timer)
+		if (oks <= (such_cnt - max_suche) && Time.time > warte_timer)
 		{
 			warte_timer = Time.time + 5f;
 

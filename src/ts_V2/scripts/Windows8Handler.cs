@@ -6,6 +6,7 @@ public static class Windows8Handler {
 
 	public static void PauseGame(bool p) {
 		SNAP = p;
+		if (!p) PhotoScript.pause = false;
 		Debug.Log("SNAP: " + p);
 	}
 }

@@ -5,7 +5,7 @@ public class rendafen_updatecheck : MonoBehaviour
 {
 	public string start_scene;
 	bool DEBUG_ON = false;
-	string service_url = "https://updates.example/update_check.php?mode=check";
+	public string service_url = "https://updates.example/update_check.php?mode=check";
 	string data_return;
 
 	string update_text = string.Empty;

@@ -6,8 +6,8 @@ public class rendafen_www : MonoBehaviour
 {
     public  static bool          AKTIV;
     private static UniWebView    _webView;                  // Unity3d WebView
-    private static string        main_url = "https://games.example/rendafen/index.php";
-    private static string        logo_url = "https://games.example/rendafen/logo/rendafen_logo.png";
+    public  static string        main_url = "https://games.example/rendafen/index.php";
+    public  static string        logo_url = "https://games.example/rendafen/logo/rendafen_logo.png";
     private static bool          DEBUG_ON = true;
 
     // menu
@@ -166,6 +166,7 @@ public class rendafen_www : MonoBehaviour
 
         if(message.path == "interstitial")
         {
+            rendafen_ads.Show_Interstitial();
         }
 
         if(message.path == "test")
