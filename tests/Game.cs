@@ -55,6 +55,20 @@ public static class Game
         return PhotoScript.te.First(e => e != null && e.datei == PhotoScript.such_element[PhotoScript.such_zeiger].datei);
     }
 
+    // a click on the sought animal, then the photo's second
+    public static void Find()
+    {
+        Tap(Target().rect);
+        Host.Run(0.5f);
+    }
+
+    public static int Count(string text)
+    {
+        string o = output.ToString();
+        output.GetStringBuilder().Clear();
+        return (o.Length - o.Replace(text, "").Length) / text.Length;
+    }
+
     // the menu button top right, then the icon (0 new, 1 options, 2 hiscore, 3 help, 4 back, 5 games, 6 exit)
     public static void Menu(int icon)
     {

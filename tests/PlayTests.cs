@@ -1,0 +1,163 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests
+{
+    [Fact]
+    public void Finding_the_animal_adds_the_bonus_and_shows_its_photo_another_caws()
+    {
+        Game.Load("main");
+        c_element target = Game.Target();
+        int bonus = PhotoScript.bonus_punkte;
+        Game.Tap(target.rect);
+
+        Assert.Contains(PhotoScript.gesamt_punkte - bonus, new[] { 0, 10 });                 // a fly may sit there
+        Assert.True(Game.Drawn("fotos/" + target.name));
+        Assert.NotNull(Game.Label("+ " + bonus));
+        Assert.Equal(1, PhotoScript.such_gefunden);
+        Assert.NotEqual(target.name, Game.Target().name);
+        Assert.InRange(PhotoScript.bonus_punkte, 98, 100);                                  // reset on a find
+
+        Host.Run(0.5f);
+        int punkte = PhotoScript.gesamt_punkte;
+        Game.Count("sound caw");
+        Game.Tap(PhotoScript.te.First(e => e != null && !e.fest && e.name != Game.Target().name).rect);
+
+        Assert.Equal(1, Game.Count("sound caw"));
+        Assert.Contains(PhotoScript.gesamt_punkte - punkte, new[] { 0, 10 });
+        Assert.Equal(1, PhotoScript.such_gefunden);
+    }
+
+    [Fact]
+    public void Difficulty_sets_the_bonus_countdown_the_target_change_and_the_fading()
+    {
+        // a point each 0.5 s, 0.3 s, 0.1 s, at 30 frames a second
+        foreach ((int modus, int bonus, int wechsel, int min, int max) in new[] { (1, 100, 0, 5, 6), (2, 300, 5, 9, 10), (3, 500, 3, 22, 30) })
+        {
+            Game.Load("main", modus);
+            Assert.InRange(PhotoScript.bonus_punkte, bonus - 16, bonus);
+            int b = PhotoScript.bonus_punkte;
+            Host.Run(3f);
+            Assert.InRange(b - PhotoScript.bonus_punkte, min, max);
+
+            Host.Run(5.1f);
+            Game.Count("anzahl rest_such_objekte");
+            if (wechsel > 0)
+            {
+                Host.Run(wechsel + 0.1f);
+                Assert.Equal(1, Game.Count("anzahl rest_such_objekte"));
+            }
+            Host.Run(20f);
+            Assert.Equal(modus < 3, PhotoScript.te.Take(9).Skip(1).All(e => e.alpha == 1f));
+        }
+    }
+
+    [Fact]
+    public void Six_finds_end_a_round_the_third_round_ends_the_game()
+    {
+        Game.Load("main");
+        string[] levels = new string[3];
+        for (int runde = 1; runde <= 3; runde++)
+        {
+            Assert.Equal(runde, PhotoScript.runde);
+            levels[runde - 1] = Game.Target().dir;
+            for (int i = 1; i <= 6; i++)
+            {
+                Assert.Matches("Level: " + runde + "  " + (i - 1) + " / 6", Game.Label("Level"));
+                Game.Find();
+            }
+        }
+
+        Assert.Equal(3, levels.Distinct().Count());
+        Assert.False(PhotoScript.spiel_laeuft);
+        Assert.Equal(2, hiscore.hs_modus);
+        Assert.NotNull(Game.Label("New highscore!"));
+    }
+
+    [Fact]
+    public void Key_t_ends_the_game()
+    {
+        Game.Load("main");
+        Host.Key("t");
+
+        Assert.False(PhotoScript.spiel_laeuft);
+        Assert.NotNull(Game.Label("New highscore!"));
+    }
+
+    [Fact]
+    public void Escape_pauses_the_game_until_the_next_escape()
+    {
+        Game.Load("main");
+        Host.Key("escape");
+        int bonus = PhotoScript.bonus_punkte;
+        Host.Run(2f);
+
+        Assert.True(PhotoScript.pause);
+        Assert.NotNull(Game.Label("PAUSE"));
+        Assert.Equal(bonus, PhotoScript.bonus_punkte);
+
+        Host.Key("escape");
+        Host.Run(1f);
+        Assert.Null(Game.Label("PAUSE"));
+        Assert.True(PhotoScript.bonus_punkte < bonus);
+    }
+
+    [Fact]
+    public void A_click_on_a_fly_gives_10_points_and_hides_it()
+    {
+        Game.Load("main");
+        Host.Run(5f);
+        Rect fly = default;
+        for (int i = 0; i < 20 && fly.width == 0; i++)
+        {
+            Host.Frame();
+            fly = Host.Drawn.Where(d => d.Contains("gfx/muecke1")).Select(d => d.Split(' ')[1].Split(',').Select(float.Parse).ToArray())
+                .Select(f => new Rect(f[0] + f[2] / 2, f[1] + f[3] / 2, 0, 0))
+                .FirstOrDefault(c => c.y > 130 && !PhotoScript.te.Take(9).Skip(1).Any(e => utilsRect(e.rect, c)), new Rect(0, 0, 0, 0));
+            if (fly.x > 0) fly.width = 1;
+        }
+
+        Host.Click(fly.x, fly.y);
+        Assert.Equal(10, PhotoScript.gesamt_punkte);
+        Assert.Equal(4, Host.Drawn.Count(d => d.Contains("gfx/muecke1")));
+        Host.Run(20.5f);
+        Assert.Equal(5, Host.Drawn.Count(d => d.Contains("gfx/muecke1")));
+    }
+
+    static bool utilsRect(Rect r, Rect p)
+    {
+        return p.x > r.x - 5 && p.x < r.x + r.width + 5 && p.y > r.y - 5 && p.y < r.y + r.height + 5;
+    }
+
+    [Fact]
+    public void Animal_sounds_come_while_no_menu_is_shown()
+    {
+        Game.Load("main");
+        Host.Run(12f);
+        Assert.Matches(@"Neuer Sound\s+sound (cow|hund5|hund11|katze3|katze4|katze7|kids|pferd1|pferd3|pferd15)\s", Game.output.ToString());
+
+        Game.Tap(910, 59);
+        Game.Count("Neuer Sound");
+        Host.Run(12f);
+        Assert.Equal(0, Game.Count("Neuer Sound"));
+    }
+
+    [Fact]
+    public void Snapping_stops_the_game_and_shows_the_snap_picture_unsnapping_goes_on()
+    {
+        Game.Load("main");
+        Windows8Handler.PauseGame(true);
+        int bonus = PhotoScript.bonus_punkte;
+        Host.Run(2f);
+
+        Assert.True(Game.Drawn("gfx/snap"));
+        Assert.Equal(bonus, PhotoScript.bonus_punkte);
+
+        Windows8Handler.PauseGame(false);
+        Host.Run(1f);
+        Assert.False(PhotoScript.pause);
+        Assert.True(PhotoScript.bonus_punkte < bonus);
+        Assert.NotNull(Game.Label("Level"));
+    }
+}
