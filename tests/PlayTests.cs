@@ -8,6 +8,7 @@ public class PlayTests
     public void Finding_the_animal_adds_the_bonus_and_shows_its_photo_another_caws()
     {
         Game.Load("main");
+        Host.Run(2f);
         c_element target = Game.Target();
         int bonus = PhotoScript.bonus_punkte;
         Game.Tap(target.rect);
@@ -41,12 +42,20 @@ public class PlayTests
             Host.Run(3f);
             Assert.InRange(b - PhotoScript.bonus_punkte, min, max);
 
-            Host.Run(5.1f);
-            Game.Count("anzahl rest_such_objekte");
-            if (wechsel > 0)
+            const string wechselt = "anzahl rest_such_objekte";
+            Game.Count(wechselt);
+            if (wechsel == 0)
             {
-                Host.Run(wechsel + 0.1f);
-                Assert.Equal(1, Game.Count("anzahl rest_such_objekte"));
+                Host.Run(6f);
+                Assert.Equal(0, Game.Count(wechselt));
+            }
+            else
+            {
+                for (int i = 0; i < 200 && Game.Count(wechselt) == 0; i++) Host.Frame();
+                Host.Run(wechsel - 0.1f);
+                Assert.Equal(0, Game.Count(wechselt));
+                Host.Run(0.2f);
+                Assert.Equal(1, Game.Count(wechselt));
             }
             Host.Run(20f);
             Assert.Equal(modus < 3, PhotoScript.te.Take(9).Skip(1).All(e => e.alpha == 1f));
@@ -108,14 +117,12 @@ public class PlayTests
     {
         Game.Load("main");
         Host.Run(5f);
-        Rect fly = default;
-        for (int i = 0; i < 20 && fly.width == 0; i++)
+        Vector2 fly = default;
+        for (int i = 0; i < 300 && fly.x == 0; i++)                                        // a fly clear of the animals and the menu button
         {
             Host.Frame();
-            fly = Host.Drawn.Where(d => d.Contains("gfx/muecke1")).Select(d => d.Split(' ')[1].Split(',').Select(float.Parse).ToArray())
-                .Select(f => new Rect(f[0] + f[2] / 2, f[1] + f[3] / 2, 0, 0))
-                .FirstOrDefault(c => c.y > 130 && !PhotoScript.te.Take(9).Skip(1).Any(e => utilsRect(e.rect, c)), new Rect(0, 0, 0, 0));
-            if (fly.x > 0) fly.width = 1;
+            fly = Host.Drawn.Where(d => d.Contains("gfx/muecke1")).Select(Mitte)
+                .FirstOrDefault(c => c.y > 130 && !PhotoScript.te.Take(9).Skip(1).Any(e => Near(e.rect, c)));
         }
 
         Host.Click(fly.x, fly.y);
@@ -125,7 +132,13 @@ public class PlayTests
         Assert.Equal(5, Host.Drawn.Count(d => d.Contains("gfx/muecke1")));
     }
 
-    static bool utilsRect(Rect r, Rect p)
+    static Vector2 Mitte(string drawn)
+    {
+        float[] f = drawn.Split(' ')[1].Split(',').Select(float.Parse).ToArray();
+        return new Vector2(f[0] + f[2] / 2, f[1] + f[3] / 2);
+    }
+
+    static bool Near(Rect r, Vector2 p)
     {
         return p.x > r.x - 5 && p.x < r.x + r.width + 5 && p.y > r.y - 5 && p.y < r.y + r.height + 5;
     }
