@@ -50,6 +50,12 @@ public static class Game
         Tap(r.x + r.width / 2, r.y + r.height / 2);
     }
 
+    // entries 1 to 8 of the level: the animals (the 9th is the background)
+    public static c_element[] Animals()
+    {
+        return PhotoScript.te.Skip(1).Take(8).ToArray();
+    }
+
     public static c_element Target()
     {
         return PhotoScript.te.First(e => e != null && e.datei == PhotoScript.such_element[PhotoScript.such_zeiger].datei);

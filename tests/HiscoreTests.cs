@@ -38,13 +38,14 @@ public class HiscoreTests
         Game.Load("main");
         Game.Find();
         Host.Key("t");
+        int punkte = PhotoScript.gesamt_punkte;                                              // a fly under a later tap counts after the entry
         Host.Type("Anna");
         Assert.Contains("field", Host.Drawn.Last(d => d.Contains("Anna")));
         Game.Tap(509, 656);                                                                  // Game Center tick off
         Game.Tap(783, 656);
 
         Assert.Equal(0, hiscore.hs_modus);
-        Assert.Equal("Anna " + PhotoScript.gesamt_punkte, Place(1));
+        Assert.Equal("Anna " + punkte, Place(1));
         Assert.Equal(DateTime.Now.ToString("dd.MM.yy"), PlayerPrefs.GetString("hs_datum_1", ""));
         Assert.Equal(0, PlayerPrefs.GetInt("gc_eintrag", 1));
 

@@ -23,7 +23,7 @@ public class PlayTests
         Host.Run(0.5f);
         int punkte = PhotoScript.gesamt_punkte;
         Game.Count("sound caw");
-        Game.Tap(PhotoScript.te.First(e => e != null && !e.fest && e.name != Game.Target().name).rect);
+        Game.Tap(Game.Animals().First(e => e.name != Game.Target().name).rect);
 
         Assert.Equal(1, Game.Count("sound caw"));
         Assert.Contains(PhotoScript.gesamt_punkte - punkte, new[] { 0, 10 });
@@ -57,8 +57,13 @@ public class PlayTests
                 Host.Run(0.2f);
                 Assert.Equal(1, Game.Count(wechselt));
             }
-            Host.Run(20f);
-            Assert.Equal(modus < 3, PhotoScript.te.Take(9).Skip(1).All(e => e.alpha == 1f));
+            float alpha = 1f;                                                               // in hard some animal fades out
+            for (int i = 0; i < 600; i++)
+            {
+                Host.Frame();
+                alpha = System.Math.Min(alpha, Game.Animals().Min(e => e.alpha));
+            }
+            Assert.Equal(modus < 3, alpha == 1f);
         }
     }
 
@@ -122,7 +127,7 @@ public class PlayTests
         {
             Host.Frame();
             fly = Host.Drawn.Where(d => d.Contains("gfx/muecke1")).Select(Mitte)
-                .FirstOrDefault(c => c.y > 130 && !PhotoScript.te.Take(9).Skip(1).Any(e => Near(e.rect, c)));
+                .FirstOrDefault(c => c.y > 130 && !Game.Animals().Any(e => Near(e.rect, c)));
         }
 
         Host.Click(fly.x, fly.y);

@@ -31,9 +31,9 @@ namespace UnityEngine
 
             foreach (var r in routines.ToArray())
             {
+                if (r.routine.Current is WaitForSeconds w && Time.time < w.until) continue;
                 routines.Remove(r);
-                if (r.routine.Current is WaitForSeconds w && Time.time < w.until) routines.Add(r);
-                else if (!r.owner.destroyed) Step(r.owner, r.routine);
+                if (!r.owner.destroyed) Step(r.owner, r.routine);
             }
 
             GUI.drawn = new List<string>();
@@ -59,7 +59,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < seconds * 30 && !quit; i++) Frame();
+            for (int i = 0; i < seconds / Time.deltaTime && !quit; i++) Frame();
         }
 
         // _____________________________________________ the host's input
