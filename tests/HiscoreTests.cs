@@ -38,7 +38,7 @@ public class HiscoreTests
         Game.Load("main");
         Game.Find();
         Host.Key("t");
-        int punkte = PhotoScript.gesamt_punkte;                                              // a fly under a later tap counts after the entry
+        int punkte = PhotoScript.gesamt_punkte;
         Host.Type("Anna");
         Assert.Contains("field", Host.Drawn.Last(d => d.Contains("Anna")));
         Game.Tap(509, 656);                                                                  // Game Center tick off

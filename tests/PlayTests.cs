@@ -118,23 +118,38 @@ public class PlayTests
     }
 
     [Fact]
-    public void A_click_on_a_fly_gives_10_points_and_hides_it()
+    public void A_click_on_a_fly_gives_10_points_and_hides_it_a_hidden_one_or_one_under_the_menu_nothing()
     {
         Game.Load("main");
         Host.Run(5f);
-        Vector2 fly = default;
-        for (int i = 0; i < 300 && fly.x == 0; i++)                                        // a fly clear of the animals and the menu button
-        {
-            Host.Frame();
-            fly = Host.Drawn.Where(d => d.Contains("gfx/muecke1")).Select(Mitte)
-                .FirstOrDefault(c => c.y > 130 && !Game.Animals().Any(e => Near(e.rect, c)));
-        }
-
+        Vector2 fly = Fly();
         Host.Click(fly.x, fly.y);
         Assert.Equal(10, PhotoScript.gesamt_punkte);
         Assert.Equal(4, Host.Drawn.Count(d => d.Contains("gfx/muecke1")));
+        Host.Click(fly.x, fly.y);                                                           // the hidden fly is still there
+        Assert.Equal(10, PhotoScript.gesamt_punkte);
         Host.Run(20.5f);
         Assert.Equal(5, Host.Drawn.Count(d => d.Contains("gfx/muecke1")));
+
+        fly = Fly();
+        Host.Click(910, 59);
+        Host.Click(fly.x, fly.y);
+        Assert.Equal(1, GUIScript.menu_modus);
+        Assert.Equal(10, PhotoScript.gesamt_punkte);
+    }
+
+    // a fly clear of the animals, the other flies, the menu button and the menu's icon bar
+    static Vector2 Fly()
+    {
+        Vector2 fly = default;
+        for (int i = 0; i < 300 && fly.x == 0; i++)
+        {
+            Host.Frame();
+            Vector2[] flies = Host.Drawn.Where(d => d.Contains("gfx/muecke1")).Select(Mitte).ToArray();
+            fly = flies.FirstOrDefault(c => c.y > 130 && c.y < 600 && !Game.Animals().Any(e => Near(e.rect, c))
+                && flies.Count(o => Mathf.Abs(o.x - c.x) < 60 && Mathf.Abs(o.y - c.y) < 60) == 1);
+        }
+        return fly;
     }
 
     static Vector2 Mitte(string drawn)

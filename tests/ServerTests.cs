@@ -29,11 +29,18 @@ public class ServerTests
     }
 
     [Fact]
-    public void The_same_version_or_no_server_goes_on_to_the_game()
+    public void The_same_version_an_answer_without_ok_or_no_server_goes_on_to_the_game()
     {
         using (WebApplication app = Server("1.0", out string url))
         {
             Game.Load("update", server: url);
+            Assert.Contains("scene main", Game.output.ToString());
+        }
+        using (WebApplication app = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0" }))
+        {
+            app.MapGet("/update_check.php", () => "update_text=no flag");
+            app.StartAsync().Wait();
+            Game.Load("update", server: app.Urls.First());
             Assert.Contains("scene main", Game.output.ToString());
         }
         Game.Load("update");

@@ -37,8 +37,8 @@ if (Windows8Handler.SNAP == true)
 
 Update_Particle();
 
-// testen ob klick auf particle
-if (Input.GetKeyDown("mouse 0") == true)
+// testen ob klick auf particle (nur wenn sie angezeigt werden)
+if (Input.GetKeyDown("mouse 0") == true && hiscore.hs_modus == 0 && GUIScript.menu_modus == 0 && PhotoScript.spiel_laeuft == true)
    {
    int akt_particle = -1;
    
@@ -48,7 +48,7 @@ if (Input.GetKeyDown("mouse 0") == true)
      if (rect.width < 0)
         rect.x += rect.width;
         
-     if (utils.MausRect(new Rect(rect.x, rect.y, Mathf.Abs(rect.width), Mathf.Abs(rect.height))) == true)
+     if (Time.time > t_particle[i].verstecken_timer && utils.MausRect(new Rect(rect.x, rect.y, Mathf.Abs(rect.width), Mathf.Abs(rect.height))) == true)
         {
         akt_particle = i;
         break;     

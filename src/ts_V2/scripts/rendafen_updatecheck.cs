@@ -132,7 +132,7 @@ public class rendafen_updatecheck : MonoBehaviour
 
 			Init_Hinweis();
 		}
-		if (Get_Data("ok=") == "0")
+		else
 		{
 			Debug.Log("kein Update noetig!");
 
