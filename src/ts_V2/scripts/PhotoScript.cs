@@ -547,14 +547,14 @@ public class PhotoScript : MonoBehaviour
 		string str = ta.text;
 		str = str.Replace("\r", string.Empty);
 		str = str.Replace("\n", string.Empty);
-		string[] content = str.Split(("#")[0]);
+		string[] content = str.Split('#');
 		te_cnt = 0;
 		for (int i = 0; i < content.Length; i++)
 		{
 			if (content[i].Length > 3)
 			{
 				te_cnt++;
-				string[] d1 = content[i].Split(("," [0]));
+				string[] d1 = content[i].Split(',');
 				int x1 = int.Parse(d1[1]);
 				int y1 = int.Parse(d1[2]);
 				int x2 = int.Parse(d1[3]) - x1;

@@ -144,12 +144,12 @@ public class rendafen_updatecheck : MonoBehaviour
 	string Get_Data(string was)
 	{
 		string daten = string.Empty;
-		string[] content = data_return.Split(("&") [0]);
+		string[] content = data_return.Split('&');
 		for (int i = 0; i < content.Length; i++)
 		{
 			if (content[i].IndexOf(was) >= 0)
 			{
-				string[] dat2 = content[i].Split(("=") [0]);
+				string[] dat2 = content[i].Split('=');
 				return dat2[1];
 			}
 		}
