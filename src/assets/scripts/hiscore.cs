@@ -122,7 +122,7 @@ public class hiscore : MonoBehaviour
         rectHaken = new Rect(rectHSWin.x + 344*scf, rectHSWin.y + 840*scf, 90*scf, 90*scf); // rect Haken
 
 
-        int fh = (int)(w/2)/10;                                                             // Zeilenbreite
+        int fh = w/2/10;                                                                    // Zeilenbreite
 
         if(fh <= 16) f_size = 16;
         else if(fh <= 20) f_size = 20;
@@ -133,8 +133,6 @@ public class hiscore : MonoBehaviour
         Debug.Log("f_size: " + f_size + " fh: " + fh + " breite: " + w);
 
         fnt_hs = Resources.Load("fonts/fnt_" + f_size.ToString()) as Font;                  // Font für Spaltenbreite laden
-
-        fnt_hs = Resources.Load("fonts/fnt_" + f_size) as Font; 
 
         hs_modus = 2;
     }

@@ -8,8 +8,6 @@ public class PhotoScript : MonoBehaviour
 		public bool gefunden;
 		public string datei;
 		public string name;
-
-		public c_such() { }
 	}
 
 	public static bool pause = false;
@@ -307,7 +305,7 @@ public class PhotoScript : MonoBehaviour
 					break;
 				}
 
-				te[i].next_event_timer = (float)(Time.time + 2f + time_n_up);
+				te[i].next_event_timer = Time.time + 2f + time_n_up;
 			}
 
 			switch (te[i].next_event)
@@ -351,7 +349,7 @@ public class PhotoScript : MonoBehaviour
 				such_element[such_zeiger].gefunden = true;
 				Debug.Log("Foto_Zeigen: " + te[pos].name);
 				te[pos].next_event = 2;
-				te[pos].next_event_timer = (float)(Time.time + 2f + UnityEngine.Random.Range(1f, 5f));
+				te[pos].next_event_timer = Time.time + 2f + UnityEngine.Random.Range(1f, 5f);
 				gesamt_punkte = gesamt_punkte + bonus_punkte;
 				Init_Foto(te[pos].name);
 				if (such_gefunden < such_cnt)
@@ -393,8 +391,7 @@ public class PhotoScript : MonoBehaviour
 
 		utils.Klang("foto");
 
-		string fname = was;
-		bmpFoto = Resources.Load("fotos/" + fname) as Texture2D;
+		bmpFoto = Resources.Load("fotos/" + was) as Texture2D;
 		alphaFoto = 0f;
 		foto_dreh = UnityEngine.Random.Range(-10, 10);
 		foto_punkte = bonus_punkte;
