@@ -334,7 +334,7 @@ public class PhotoScript : MonoBehaviour
 
 		Debug.Log("auswahl_string: " + auswahl_string);
 		string[] auswahl = auswahl_string.Split(';');
-		bool since_gefunden = false;
+		bool gefunden = false;
 
 		for (int i = 0; i < auswahl.Length; i++)
 		{
@@ -370,14 +370,14 @@ public class PhotoScript : MonoBehaviour
 					break;
 				}
 
-				since_gefunden = true;
+				gefunden = true;
 
 				Change_Suche(true);
 
 				break;
 			}
 		}
-		if (!since_gefunden)
+		if (!gefunden)
 		{
 			utils.Klang("caw");
 		}

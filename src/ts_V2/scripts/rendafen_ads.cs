@@ -9,7 +9,7 @@ public class rendafen_ads : MonoBehaviour
 	string wp8_banner_id = string.Empty;
 	string wp8_interstitial_id = string.Empty;
 
-	static GoogleMobileAdBanner banner_id;
+	static GoogleMobileAdBanner banner;
 
 	public enum banner_pos
 	{
@@ -36,27 +36,27 @@ public class rendafen_ads : MonoBehaviour
 	{
 		if (pos == rendafen_ads.banner_pos.oben)
 		{
-			banner_id = GoogleMobileAd.CreateAdBanner(TextAnchor.UpperCenter, GADBannerSize.SMART_BANNER);
+			banner = GoogleMobileAd.CreateAdBanner(TextAnchor.UpperCenter, GADBannerSize.SMART_BANNER);
 		}
 		if (pos == rendafen_ads.banner_pos.unten)
 		{
-			banner_id = GoogleMobileAd.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
+			banner = GoogleMobileAd.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
 		}
 
-		banner_id.ShowOnLoad = false;
+		banner.ShowOnLoad = false;
 	}
 	public static void Hide_Banner()
 	{
-		if (banner_id != null)
+		if (banner != null)
 		{
-			banner_id.Hide();
+			banner.Hide();
 		}
 	}
 	public static void Show_Banner()
 	{
-		if (banner_id != null)
+		if (banner != null)
 		{
-			banner_id.Show();
+			banner.Show();
 		}
 	}
 
